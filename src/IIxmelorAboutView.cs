@@ -1,0 +1,7 @@
+namespace Zensaro.AnalysisApplication.Infrastructure
+{
+    public interface IIxmelorAboutView
+    {
+        void ShowAbout();
+    }
+}
