@@ -129,6 +129,9 @@ namespace Zensaro.AnalysisApplication.Infrastructure
 										_cache[guid] = results;
 									}
 
+									// A file that did not match gives the CEL no attributes.
+									results = null;
+
 									if (++i > 100)
 									{
 										results = null;

@@ -1,5 +1,5 @@
 using Zensaro.Common.Data.Configurations;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Zensaro.AnalysisApplication.Infrastructure
 {

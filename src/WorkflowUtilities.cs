@@ -9,10 +9,9 @@ namespace Zensaro.AnalysisApplication.Infrastructure
     using System.Collections.Specialized;
 
     using IxmelorUtils;
-    using Microsoft.Practices.Unity;
+    using Unity;
 
     using Zensaro.AnalysisApplication.DataModel;
-    using Zensaro.Core.Common.SystemUtils;
     using WorkflowFramework;
 
     using Utilities;

@@ -2,25 +2,12 @@ using System;
 using System.ComponentModel;
 using Microsoft.Practices.Prism;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
-using Zensaro.Calvin.Model;
-using Zensaro.Fusion.Model;
-using Zensaro.Calvin.Utilities;
-using Zensaro.Fusion.IO;
+using Unity;
 using Zensaro.WorkflowFramework;
 using Utilities;
 using Zensaro.Core.Common;
-using Utilities.ExtendedTypes;
 using System.Reflection;
-using AffyComponents;
-using Utilities.ProcessManagement;
-using Zensaro.GTC.Data.Exception;
 using System.Windows;
-using Zensaro.AnalysisArguments;
-using Zensaro.CytoGenomics.Arguments.Tiger;
-using Zensaro.Generic.Data.SQLiteRepositories;
-using Zensaro.DBDataAccess;
-using Zensaro.ArrayAnalysisProcessService.DTO.AffyComponents;
 
 namespace Zensaro.AnalysisApplication.Infrastructure
 {
@@ -132,12 +119,16 @@ namespace Zensaro.AnalysisApplication.Infrastructure
             try
             {
                 var analysisInfo = Container.Resolve<IAnalysisInfo>().New();
-                analysisInfo.ModuleInfo.AnalysisType = CurrentAnalysisType.Value;
-                analysisInfo.ModuleInfo.AnalysisTypeDescription = CurrentAnalysisType.Name;
-                analysisInfo.ModuleInfo.ArrayType = CurrentAnalysisType.ArrayType;
-                // The NA version is stored with a prefix, so a NAVersion of 33 becomes "NA33".
-                analysisInfo.ModuleInfo.NAVersion = String.Format("NA{0}", CurrentAnalysisType.NAVersion);
-                analysisInfo.ModuleInfo.DbName = CurrentAnalysisType.DbName;
+                // Before any selection the type is null, and the check below reports it.
+                if (CurrentAnalysisType != null)
+                {
+                    analysisInfo.ModuleInfo.AnalysisType = CurrentAnalysisType.Value;
+                    analysisInfo.ModuleInfo.AnalysisTypeDescription = CurrentAnalysisType.Name;
+                    analysisInfo.ModuleInfo.ArrayType = CurrentAnalysisType.ArrayType;
+                    // The NA version is stored with a prefix, so a NAVersion of 33 becomes "NA33".
+                    analysisInfo.ModuleInfo.NAVersion = String.Format("NA{0}", CurrentAnalysisType.NAVersion);
+                    analysisInfo.ModuleInfo.DbName = CurrentAnalysisType.DbName;
+                }
 
                 // OnSubmit runs only after the selection check passes. Either call may fill
                 // message, and the later one wins.

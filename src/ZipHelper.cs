@@ -4,7 +4,7 @@ using System.IO;
 using System.Reflection;
 using Zensaro.Core.Common;
 using Zensaro.WorkflowFramework;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using ICSharpCode.SharpZipLib.Zip;
 using Utilities;
 using Environment = System.Environment;
