@@ -134,7 +134,6 @@ namespace Zensaro.AnalysisApplication.Infrastructure
 
 									if (++i > 100)
 									{
-										results = null;
 										break;
 									}
 								}

@@ -23,7 +23,7 @@ namespace Zensaro.Calvin.ArraySetIO
     /// </summary>
     public class UserAttribute
     {
-        private readonly List<string> _values = new List<string>();
+        internal readonly List<string> _values = new List<string>();
 
         public string Name { get; set; }
 
@@ -36,11 +36,6 @@ namespace Zensaro.Calvin.ArraySetIO
         {
             get { return _values; }
         }
-
-        internal List<string> Values
-        {
-            get { return _values; }
-        }
     }
 
     /// <summary>
@@ -48,8 +43,8 @@ namespace Zensaro.Calvin.ArraySetIO
     /// </summary>
     public class ArraySetData
     {
-        private readonly List<PhysicalArray> _physicalArrays = new List<PhysicalArray>();
-        private readonly List<UserAttribute> _userAttributes = new List<UserAttribute>();
+        internal readonly List<PhysicalArray> _physicalArrays = new List<PhysicalArray>();
+        internal readonly List<UserAttribute> _userAttributes = new List<UserAttribute>();
 
         public int PhysicalArrayCount
         {
@@ -67,16 +62,6 @@ namespace Zensaro.Calvin.ArraySetIO
         }
 
         public IEnumerable<UserAttribute> UserAttrIterator
-        {
-            get { return _userAttributes; }
-        }
-
-        internal List<PhysicalArray> PhysicalArrays
-        {
-            get { return _physicalArrays; }
-        }
-
-        internal List<UserAttribute> UserAttributes
         {
             get { return _userAttributes; }
         }
@@ -100,14 +85,14 @@ namespace Zensaro.Calvin.ArraySetIO
 
             foreach (var array in root.Elements("PhysicalArray"))
             {
-                data.PhysicalArrays.Add(new PhysicalArray { GUID = (string)array.Attribute("GUID") });
+                data._physicalArrays.Add(new PhysicalArray { GUID = (string)array.Attribute("GUID") });
             }
 
             foreach (var element in root.Elements("UserAttribute"))
             {
                 var attribute = new UserAttribute { Name = (string)element.Attribute("Name") };
-                attribute.Values.AddRange(element.Elements("Value").Select(v => v.Value));
-                data.UserAttributes.Add(attribute);
+                attribute._values.AddRange(element.Elements("Value").Select(v => v.Value));
+                data._userAttributes.Add(attribute);
             }
         }
     }
