@@ -15,7 +15,7 @@ namespace Zensaro.AnalysisApplication.Infrastructure
 		private static string[] _supportedExtensions = { ".CEL" };
 
 		private Dictionary<string, IEnumerable<PropertyValue>> _cache = new Dictionary<string, IEnumerable<PropertyValue>>();
-		private Dictionary<string, string> _cachedFileNames = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+		private Dictionary<string, IEnumerable<string>> _cachedFileNames = new Dictionary<string, IEnumerable<string>>(StringComparer.OrdinalIgnoreCase);
 		private bool _arrAttributesOnly;
 		private string _cacheDirectoryPath;
 		public Dictionary<string, string> FileMatches = new Dictionary<string, string>();
@@ -84,10 +84,15 @@ namespace Zensaro.AnalysisApplication.Infrastructure
 
 						results = ArrPropertyHandler.GetAttributes(arrFilePath, out arrGuids);
 
-						if (arrGuids.Contains(arrayID))
+						// A file that cannot be read gives no GUIDs and no attributes.
+						if (arrGuids != null && arrGuids.Contains(arrayID))
 						{
-							_cachedFileNames.Add(arrFilePath, arrayID);
-							FileMatches.Add(filePath, arrFilePath);
+							_cachedFileNames.Add(arrFilePath, arrGuids);
+							foreach (string guid in arrGuids)
+							{
+								_cache[guid] = results;
+							}
+							FileMatches[filePath] = arrFilePath;
 						}
 						else
 						{
@@ -109,26 +114,27 @@ namespace Zensaro.AnalysisApplication.Infrastructure
 								IEnumerable<string> arrGuids;
 
 								results = ArrPropertyHandler.GetAttributes(arrFile, out arrGuids);
+								// A file that cannot be read counts as one with no GUIDs.
+								arrGuids = arrGuids ?? Enumerable.Empty<string>();
 
-								// Only the first GUID is stored for each ARR file. The cache-hit
-								// branch below finds the file through this value.
-								_cachedFileNames.Add(arrFile, arrGuids.First());
+								// All GUIDs are stored for each ARR file. The cache-hit branch below
+								// finds the file through them.
+								_cachedFileNames.Add(arrFile, arrGuids);
+
+								foreach (string guid in arrGuids)
+								{
+									// Attributes are cached under each GUID of the file. Later
+									// CELs from those arrays then skip parsing.
+									_cache[guid] = results;
+								}
 
 								if (arrGuids.Contains(arrayID))
 								{
-									FileMatches.Add(filePath, file);
+									FileMatches[filePath] = file;
 									break;
 								}
 								else
 								{
-									foreach (string guid in arrGuids)
-									{
-										// Attributes of a file that did not match are cached under
-										// each of its GUIDs. Later CELs from those arrays then
-										// skip parsing.
-										_cache[guid] = results;
-									}
-
 									// A file that did not match gives the CEL no attributes.
 									results = null;
 
@@ -143,8 +149,8 @@ namespace Zensaro.AnalysisApplication.Infrastructure
 				}
 				else
 				{
-					string cachedArrFile = _cachedFileNames.FirstOrDefault(x => x.Value.Equals(arrayID)).Key;
-					FileMatches.Add(filePath, cachedArrFile.ToString());
+					string cachedArrFile = _cachedFileNames.FirstOrDefault(x => x.Value.Contains(arrayID)).Key;
+					FileMatches[filePath] = cachedArrFile.ToString();
 				}
 
 				if (results != null && results.Any())

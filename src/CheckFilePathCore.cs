@@ -36,7 +36,8 @@ namespace Zensaro.AnalysisApplication.Infrastructure
         {
             // The existence check runs on a background thread while this call polls every 40 ms,
             // so the caller blocks until Directory.Exists returns. A background thread does not
-            // keep the process alive.
+            // keep the process alive. The flag is cleared first, so each call waits for its own check.
+            IsFinished = false;
             loadThread = new Thread(checkDirectory);
             loadThread.IsBackground = true;
             loadThread.Start();
@@ -116,6 +117,7 @@ namespace Zensaro.AnalysisApplication.Infrastructure
         {
             // Same pattern as DirectoryExist: the call blocks, polling every 40 ms, until
             // File.Exists returns on the background thread.
+            IsFinished = false;
             loadThread = new Thread(checkFileExist);
             loadThread.IsBackground = true;
             loadThread.Start();

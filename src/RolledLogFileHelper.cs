@@ -124,14 +124,15 @@ namespace Zensaro.AnalysisApplication.Infrastructure
 		{
 			ReadAllRolledLogFile();
             Crc32 crc32 = new Crc32();
-            foreach (var item in ZipFileList)
+            foreach (var item in ZipFileList.ToList())
             {
                 try
                 {
                     var fileName = item.FileName;
                     FileStream fileStream = File.OpenRead(item.FilePath);
                     // The whole file is read into memory so that size and CRC are set before
-                    // PutNextEntry. A file that cannot be read is skipped by the empty catch.
+                    // PutNextEntry. A file that cannot be read is skipped, and left out of the list
+                    // so that it is not deleted.
                     byte[] buffer = new byte[fileStream.Length];
                     fileStream.Read(buffer, 0, buffer.Length);
                     ZipEntry entry = new ZipEntry(fileName);
@@ -146,6 +147,7 @@ namespace Zensaro.AnalysisApplication.Infrastructure
                 }
                 catch
                 {
+                    ZipFileList.Remove(item);
                 }
             }
 
@@ -195,6 +197,8 @@ namespace Zensaro.AnalysisApplication.Infrastructure
 
 		private bool FileIsInDashboard(string LogfileName)
 		{
+			if (ActiveFileList == null)
+				return false;
 			foreach (string item in ActiveFileList)
 			{
 				if (LogfileName.StartsWith(item))

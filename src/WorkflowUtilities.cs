@@ -7,6 +7,7 @@ namespace Zensaro.AnalysisApplication.Infrastructure
 {
     using System;
     using System.Collections.Specialized;
+    using System.Globalization;
 
     using IxmelorUtils;
     using Unity;
@@ -131,6 +132,8 @@ namespace Zensaro.AnalysisApplication.Infrastructure
                         count = 1;
                         GetNewFileName(fullNameToCheck, ext, ref count, ref newFileName, ref usedFileNames, inProcessFilesResultNames);
                     }
+                    // A name kept as it is is used too, so a later row with the same name is numbered.
+                    usedFileNames.Add(newFileName.ToLower());
                     if (resultReplaced)
                     {
                         // if the results were replaced, add this index to the list of replaced items
@@ -400,10 +403,10 @@ namespace Zensaro.AnalysisApplication.Infrastructure
             // now let's determine whether this is a valid script for the generic caller
             try
             {
-                // Parsed with the current culture. A version below 2, or one that cannot be
-                // parsed, marks the script as not supportable: where '.' is the decimal separator,
-                // "1.5" gives false and "2.1" keeps true.
-                if (Convert.ToDouble(dbData.SchemaVersion) < 2)
+                // Parsed with '.' as the decimal separator, whatever the current culture. A version
+                // below 2, or one that cannot be parsed, marks the script as not supportable: "1.5"
+                // gives false and "2.1" keeps true.
+                if (Convert.ToDouble(dbData.SchemaVersion, CultureInfo.InvariantCulture) < 2)
                 {
                     canSupport = false;
                 }

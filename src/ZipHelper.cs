@@ -78,8 +78,13 @@ namespace Zensaro.AnalysisApplication.Infrastructure
                 // Level 6 sits between store-only (0) and best compression (9).
                 s.SetLevel(6); // 0 - store only to 9 - means best compression
                 // The staging folder is both the folder to walk and the root that entry names are
-                // made relative to.
-                ToZip(m_strPath, s, m_strPath);
+                // made relative to. A failure is logged there, and the archive is closed and reported
+                // as failed.
+                if (!ToZip(m_strPath, s, m_strPath))
+                {
+                    s.Close();
+                    return false;
+                }
                 s.Finish();
                 s.Close();
 
@@ -131,10 +136,10 @@ namespace Zensaro.AnalysisApplication.Infrastructure
             var s = new ZipOutputStream(File.Create(_strOutputPath));
 
             s.SetLevel(level); // 0 - store only to 9 - means best compression
-            // If ToZip fails, this returns before Finish and Close, and the output stream stays
-            // open.
+            // If ToZip fails, the output stream is closed and false is returned.
             if (!ToZip(m_strPath, s, m_strPath))
             {
+                s.Close();
                 return false;
             }
 
@@ -154,6 +159,7 @@ namespace Zensaro.AnalysisApplication.Infrastructure
         {
             try
             {
+                var allZipped = true;
                 // A trailing separator is added so that the child paths returned below stay
                 // consistent.
                 if (strFile[strFile.Length - 1] != Path.DirectorySeparatorChar)
@@ -169,9 +175,12 @@ namespace Zensaro.AnalysisApplication.Infrastructure
                 {
                     if (Directory.Exists(file)) //Folder If recursive compression
                     {
-                        // The result of the recursive call is ignored, so a failure inside a
-                        // subfolder does not stop its siblings.
-                        ToZip(file, s, staticFile);
+                        // A failure inside a subfolder does not stop its siblings, but this call
+                        // then reports it.
+                        if (!ToZip(file, s, staticFile))
+                        {
+                            allZipped = false;
+                        }
                     }
                     else
                     {
@@ -199,7 +208,7 @@ namespace Zensaro.AnalysisApplication.Infrastructure
                     }
                 }
 
-                return true;
+                return allZipped;
             }
             catch (Exception ex)
             {

@@ -52,6 +52,16 @@ namespace Zensaro.AnalysisApplication.Infrastructure.Tests
 
                 Assert.False(new ZipHelper().CreatZipLogCollectionFile(folder.Path("no/such/folder/out.zip"), folder.Path("source")));
                 Assert.Contains("CreatZipLogCollectionFile", File.ReadAllText(log));
+
+                // The archive saved into the staging folder can't read itself, and that is a failure too.
+                folder.Write("source/a.log", "a");
+                Assert.False(new ZipHelper().CreatZipLogCollectionFile(folder.Path("temp/logcollection/out.zip"), folder.Path("source")));
+                Assert.Contains("ToZip", File.ReadAllText(log));
+
+                // A failed zip leaves its output file closed.
+                Directory.Delete(folder.Path("temp"), true);
+                Assert.False(new ZipHelper().CreatZipFile(folder.Path("again.zip"), 6));
+                File.Open(folder.Path("again.zip"), FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
             }
         }
 
@@ -86,6 +96,13 @@ namespace Zensaro.AnalysisApplication.Infrastructure.Tests
                 Assert.StartsWith("main", mainLog);
                 Assert.Contains(ConstResource.RolledLogZipPath + archive, mainLog.Replace('\\', '/'));
                 Assert.True(File.Exists(folder.Path("qc/s1.QCHistory.txt")));
+
+                // Without a dashboard list, every rolled log but the main one is deleted.
+                folder.Write("plain/AnalysisWorkflow.log", "main");
+                folder.Write("plain/AnalysisWorkflow1.log", "rolled");
+                new RolledLogFileHelper { LogFilePath = folder.Path("plain"), QCHistroyPath = folder.Path("qc"), LogFileName = "rolled.zip" }.CheckRolledLogFile();
+                Assert.Equal(new[] { "AnalysisWorkflow.log" }, Directory.GetFiles(folder.Path("plain")).Select(Path.GetFileName).ToArray());
+                Assert.Contains(ConstResource.RolledLogZipPath, File.ReadAllText(folder.Path("plain/AnalysisWorkflow.log")));
             }
         }
 

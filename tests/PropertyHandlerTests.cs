@@ -60,12 +60,21 @@ namespace Zensaro.AnalysisApplication.Infrastructure.Tests
             using (var folder = new TempFolder())
             {
                 var cel = folder.Write("s2.CEL", Scan("ID2"));
+                var sameArray = folder.Write("s2b.CEL", Scan("ID2"));
+                var secondArray = folder.Write("s4.CEL", Scan("ID4"));
                 folder.Write("other.ARR", Arr("ID9", "nine"));
-                var arr = folder.Write("renamed.ARR", Arr("ID2", "two"));
+                var arr = folder.Write("renamed.ARR", Arr("ID2\"/><PhysicalArray GUID=\"ID4", "two"));
                 var handler = new CelPropertyHandler(true);
 
                 Assert.Equal(new[] { "Sample=two" }, Texts(handler.GetProperties(cel)));
                 Assert.Equal(arr, handler.FileMatches[cel]);
+
+                // The matched ARR file is cached under each of its GUIDs, and a CEL may be asked again.
+                foreach (var path in new[] { sameArray, secondArray, cel })
+                {
+                    Assert.Equal(new[] { "Sample=two" }, Texts(handler.GetProperties(path)));
+                    Assert.Equal(arr, handler.FileMatches[path]);
+                }
             }
         }
 
@@ -79,6 +88,26 @@ namespace Zensaro.AnalysisApplication.Infrastructure.Tests
 
                 Assert.Empty(new CelPropertyHandler(false).GetProperties(cel));
                 Assert.Empty(new CelPropertyHandler(false).GetProperties(folder.Path("missing.CEL")));
+            }
+        }
+
+        [Fact]
+        public void CelPropertyHandlerKeepsTheHeaderValuesWhenArrFilesCannotBeRead()
+        {
+            using (var folder = new TempFolder())
+            {
+                var beside = folder.Write("a/s5.CEL", Scan("ID5"));
+                folder.Write("a/s5.ARR", "<ArraySet>");
+                var unmatched = folder.Write("b/s6.CEL", Scan("ID6"));
+                var matched = folder.Write("b/s7.CEL", Scan("ID7"));
+                folder.Write("b/broken.ARR", "<ArraySet>");
+                folder.Write("b/empty.ARR", "<ArraySet/>");
+                folder.Write("b/x.ARR", Arr("ID7", "seven"));
+                var handler = new CelPropertyHandler(false);
+
+                Assert.Equal(new[] { "Array ID=ID5", "Barcode=B-ID5", "Array Type=ArrayA" }, Texts(handler.GetProperties(beside)));
+                Assert.Equal(new[] { "Array ID=ID6", "Barcode=B-ID6", "Array Type=ArrayA" }, Texts(handler.GetProperties(unmatched)));
+                Assert.Equal(new[] { "Array ID=ID7", "Barcode=B-ID7", "Array Type=ArrayA", "Sample=seven" }, Texts(handler.GetProperties(matched)));
             }
         }
 

@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Unity;
 using Utilities;
 using Xunit;
@@ -87,13 +89,14 @@ namespace Zensaro.AnalysisApplication.Infrastructure.Tests
                     Tuple.Create("free", new[] { ".txt" }),
                     Tuple.Create("taken", new[] { ".txt", ".csv" }),
                     Tuple.Create("importing", new[] { ".txt" }),
-                    Tuple.Create("taken", new[] { ".txt" })
+                    Tuple.Create("taken", new[] { ".txt" }),
+                    Tuple.Create("free", new[] { ".txt" })
                 };
                 List<KeyValuePair<int, string>> renamed;
 
                 Assert.True(WorkflowUtilities.VerifyResultFileNames(names, out renamed, folder.FullName, container));
 
-                Assert.Equal(new[] { "1:taken(1)", "2:importing(1)", "3:taken(2)" }, renamed.Select(p => p.Key + ":" + p.Value).ToArray());
+                Assert.Equal(new[] { "1:taken(1)", "2:importing(1)", "3:taken(2)", "4:free(1)" }, renamed.Select(p => p.Key + ":" + p.Value).ToArray());
                 Assert.False(WorkflowUtilities.VerifyResultFileNames(names.Take(1).ToList(), out renamed, folder.FullName, container));
                 Assert.Empty(renamed);
             }
@@ -155,6 +158,19 @@ namespace Zensaro.AnalysisApplication.Infrastructure.Tests
                 Assert.False(canSupport);
                 Assert.False(WorkflowUtilities.WorkflowScriptVersionIsValid(folder.Path("missing.WFScript"), versions, ref canSupport));
                 Assert.True(canSupport);
+
+                // The script's version is written with a dot whatever the culture of the machine.
+                var culture = Thread.CurrentThread.CurrentCulture;
+                try
+                {
+                    Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                    Assert.False(WorkflowUtilities.WorkflowScriptVersionIsValid(folder.Path("old.WFScript"), versions, ref canSupport));
+                    Assert.False(canSupport);
+                }
+                finally
+                {
+                    Thread.CurrentThread.CurrentCulture = culture;
+                }
             }
         }
 
