@@ -63,7 +63,8 @@ namespace Zensaro.AnalysisApplication.Infrastructure.Tests
                 var sameArray = folder.Write("s2b.CEL", Scan("ID2"));
                 var secondArray = folder.Write("s4.CEL", Scan("ID4"));
                 folder.Write("other.ARR", Arr("ID9", "nine"));
-                var arr = folder.Write("renamed.ARR", Arr("ID2\"/><PhysicalArray GUID=\"ID4", "two"));
+                var arr = folder.Write("renamed.ARR", "<ArraySet><PhysicalArray GUID=\"ID2\"/><PhysicalArray GUID=\"ID4\"/>" +
+                    "<UserAttribute Name=\"Sample\"><Value>two</Value></UserAttribute></ArraySet>");
                 var handler = new CelPropertyHandler(true);
 
                 Assert.Equal(new[] { "Sample=two" }, Texts(handler.GetProperties(cel)));
