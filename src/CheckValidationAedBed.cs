@@ -106,7 +106,7 @@ namespace Zensaro.AnalysisApplication.Infrastructure
 
         private void aedProcessor_Error(object sender, AedEventArgs args)
         {
-            this.ErrorMessage = string.Format(ConstResource.ErrorReadingBedFileMessage, args.AedFileFullName);
+            this.ErrorMessage = string.Format(ConstResource.ErrorReadingAedFileMessage, args.AedFileFullName);
             string excMessage = string.Format(IxmelorResource.LogFormat2,
                 MethodBase.GetCurrentMethod().Name, ErrorMessage);
             m_Logger.Write(excMessage, Category.Exception, Severity.Error);

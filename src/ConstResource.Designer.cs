@@ -66,6 +66,15 @@ namespace Zensaro.AnalysisApplication.Infrastructure {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to error in reading aed file, please check..
+        /// </summary>
+        public static string ErrorReadingAedFileMessage {
+            get {
+                return ResourceManager.GetString("ErrorReadingAedFileMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to error in reading bed file, please check..
         /// </summary>
         public static string ErrorReadingBedFileMessage {

@@ -36,8 +36,7 @@ namespace Zensaro.AnalysisApplication.Infrastructure
 
 		public static string DateTimeWithMillieconds()
 		{
-			// "hh" is a 12-hour clock with no AM/PM mark, so 01:00 and 13:00 both print "01".
-			return DateTime.Now.ToString("hh:mm:ss.fff");
+			return DateTime.Now.ToString("HH:mm:ss.fff");
 		}
 
 		/// <summary>
