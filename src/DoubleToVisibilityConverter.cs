@@ -11,10 +11,10 @@ namespace Zensaro.AnalysisApplication.Infrastructure
         {
             System.Windows.Visibility visible;
             // The value must be a boxed double; an int or null throws.
-            var values = (double)value;
+            var doubleValue = (double)value;
             // The threshold is inclusive and defaults to 0. NaN fails the test and collapses,
             // taking no layout space.
-            if (values >= VisibleThreshold)
+            if (doubleValue >= VisibleThreshold)
             {
                 visible = System.Windows.Visibility.Visible;
             }

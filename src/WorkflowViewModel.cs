@@ -75,7 +75,7 @@ namespace Zensaro.AnalysisApplication.Infrastructure
             EventAggregator.GetEvent<ConfigurationCheckEvent>().Subscribe(ConfigurationCheckEventHandler, ThreadOption.UIThread, true);
             EventAggregator.GetEvent<RefModelFileRefreshEvent>().Subscribe(RefModelFileRefreshEventHandler, ThreadOption.UIThread, true);
             EventAggregator.GetEvent<LibraryPathChangedEvent>().Subscribe(LibraryPathChangedEventHandler, ThreadOption.UIThread, true);
-            EventAggregator.GetEvent<KeepPairListEvent>().Subscribe(KeepPairListEventEventHandler, ThreadOption.UIThread, true);
+            EventAggregator.GetEvent<KeepPairListEvent>().Subscribe(KeepPairListEventHandler, ThreadOption.UIThread, true);
 
             // Submission starts disabled, and the fields are seeded to false and "" for the change
             // check in SetCanSubmit.
@@ -227,7 +227,7 @@ namespace Zensaro.AnalysisApplication.Infrastructure
         /// <summary>
         /// Forwards KeepPairListEvent to the overridable hook.
         /// </summary>
-        private void KeepPairListEventEventHandler(TransferEventArgs args)
+        private void KeepPairListEventHandler(TransferEventArgs args)
         {
             OnKeepPairListEvent(args);
         }
@@ -431,7 +431,7 @@ namespace Zensaro.AnalysisApplication.Infrastructure
             EventAggregator.GetEvent<ConfigurationCheckEvent>().Unsubscribe(ConfigurationCheckEventHandler);
             EventAggregator.GetEvent<RefModelFileRefreshEvent>().Unsubscribe(RefModelFileRefreshEventHandler);
             EventAggregator.GetEvent<LibraryPathChangedEvent>().Unsubscribe(LibraryPathChangedEventHandler);
-            EventAggregator.GetEvent<KeepPairListEvent>().Unsubscribe(KeepPairListEventEventHandler);
+            EventAggregator.GetEvent<KeepPairListEvent>().Unsubscribe(KeepPairListEventHandler);
         }
 
         #endregion
