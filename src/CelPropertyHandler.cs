@@ -107,19 +107,17 @@ namespace Zensaro.AnalysisApplication.Infrastructure
 						// file fails to match, leaving no ARR attributes.
 						foreach (var file in Directory.EnumerateFiles(celPath, "*.ARR", SearchOption.TopDirectoryOnly))
 						{
-							var arrFile = file;
-
-							if (!_cachedFileNames.ContainsKey(arrFile))
+							if (!_cachedFileNames.ContainsKey(file))
 							{
 								IEnumerable<string> arrGuids;
 
-								results = ArrPropertyHandler.GetAttributes(arrFile, out arrGuids);
+								results = ArrPropertyHandler.GetAttributes(file, out arrGuids);
 								// A file that cannot be read counts as one with no GUIDs.
 								arrGuids = arrGuids ?? Enumerable.Empty<string>();
 
 								// All GUIDs are stored for each ARR file. The cache-hit branch below
 								// finds the file through them.
-								_cachedFileNames.Add(arrFile, arrGuids);
+								_cachedFileNames.Add(file, arrGuids);
 
 								foreach (string guid in arrGuids)
 								{
@@ -150,7 +148,7 @@ namespace Zensaro.AnalysisApplication.Infrastructure
 				else
 				{
 					string cachedArrFile = _cachedFileNames.FirstOrDefault(x => x.Value.Contains(arrayID)).Key;
-					FileMatches[filePath] = cachedArrFile.ToString();
+					FileMatches[filePath] = cachedArrFile;
 				}
 
 				if (results != null && results.Any())

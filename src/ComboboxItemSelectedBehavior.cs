@@ -18,7 +18,7 @@ namespace Zensaro.AnalysisApplication.Infrastructure
 
 		public static DependencyProperty ComboboxItemSelectedProperty =
 			DependencyProperty.RegisterAttached("ComboboxItemSelected", typeof(ICommand), typeof(ComboboxItemSelectedBehavior),
-			new FrameworkPropertyMetadata((ICommand)null,
+			new FrameworkPropertyMetadata(null,
 				new PropertyChangedCallback(ComboboxItemSelectedChanged)));
 
 		private static void ComboboxItemSelectedChanged(DependencyObject target, DependencyPropertyChangedEventArgs e)

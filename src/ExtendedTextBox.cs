@@ -18,7 +18,7 @@ namespace Zensaro.AnalysisApplication.Infrastructure
 		}
 
 		public static readonly DependencyProperty TextChangedProperty =
-			DependencyProperty.RegisterAttached("TextChanged", typeof(ICommand), typeof(ExtendedTextBox), new FrameworkPropertyMetadata((ICommand)null, new PropertyChangedCallback(TextContentChanged)));
+			DependencyProperty.RegisterAttached("TextChanged", typeof(ICommand), typeof(ExtendedTextBox), new FrameworkPropertyMetadata(null, new PropertyChangedCallback(TextContentChanged)));
 
 		static void TextContentChanged(DependencyObject target, DependencyPropertyChangedEventArgs e)
 		{

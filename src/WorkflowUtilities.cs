@@ -242,10 +242,7 @@ namespace Zensaro.AnalysisApplication.Infrastructure
                 var subDirs = Directory.GetDirectories(dir);
                 foreach (var subDir in subDirs)
                 {
-                    string[] recursiveFile;
-                    recursiveFile = null;
-                    
-                    recursiveFile = DirectoryFileList(subDir, filter);
+                    var recursiveFile = DirectoryFileList(subDir, filter);
                     if (recursiveFile != null)
                     {
                         arr = AddStringArray(arr, recursiveFile);
