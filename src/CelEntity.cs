@@ -2,15 +2,12 @@ using System.ComponentModel;
 namespace Zensaro.AnalysisApplication.Infrastructure
 {
     /// <summary>
-    /// CelEntity
+    /// Bindable row for one scan file. Every setter raises PropertyChanged only when the value
+    /// actually changes (ordinal string comparison), so assigning the same value triggers no
+    /// refresh.
     /// </summary>
     public class CelEntity : INotifyPropertyChanged
     {
-        /// <summary>
-        /// Bindable row for one scan file. Every setter raises PropertyChanged only when the value
-        /// actually changes (ordinal string comparison), so assigning the same value triggers no
-        /// refresh.
-        /// </summary>
         private string _fileNameWithoutExtension;
         /// <summary>
         /// FileNameWithoutExtension
@@ -121,12 +118,9 @@ namespace Zensaro.AnalysisApplication.Infrastructure
             }
         }
 
-        /// <summary>
-        /// Gets or sets ReferencedArrayFileFullPath.
-        /// </summary>
         string _referencedArrayFileFullPath;
         /// <summary>
-        /// Same change-only notification as the other properties.
+        /// Gets or sets ReferencedArrayFileFullPath.
         /// </summary>
         public string ReferencedArrayFileFullPath
         {

@@ -2,11 +2,11 @@ using System.Windows;
 
 namespace Zensaro.AnalysisApplication.Infrastructure
 {
+    /// <summary>
+    /// Picks between the special-folder view and ordinary folder browsing.
+    /// </summary>
     public enum OpenFileMode
     {
-        /// <summary>
-        /// Picks between the special-folder view and ordinary folder browsing.
-        /// </summary>
         SpecialFolder = 1,
         NormalFolder = 2
     }

@@ -25,12 +25,10 @@ namespace Zensaro.AnalysisApplication.Infrastructure
 
         /// <summary>
         /// The AnalysisSetupModule name.
-        /// </summary>
-        public const string AnalysisSetupModule = "AnalysisSetupModule";
-        /// <summary>
         /// WorkflowViewModel stamps AnalysisSetupModule as the ModuleName on its submit callback
         /// and its ControlStatusEvent. Renaming the string changes what those events carry.
         /// </summary>
+        public const string AnalysisSetupModule = "AnalysisSetupModule";
         public const int AnalysisSetupModuleIndex = 1;
 
         public const string SystemConfigurationInfoModule = "SystemConfigurationInfoModule";
