@@ -14,7 +14,6 @@ namespace Infrastructure
         #region native
 
         private const int NO_ERROR = 0;
-        private const int ERROR_NO_MORE_ITEMS = 259;
         private const int BufferSize = 16384;
 
         [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
